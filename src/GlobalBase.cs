@@ -123,8 +123,8 @@ public class GlobalBase : MonoBehaviour {
                 {
                     int i = PS.PerLeagueCurrentIndex[league] - 1;
                     if (i == -1) i = 255;
-                    rank = PS.LeagueRanks[league, PS.PerLeagueCurrentIndex[league]];
-                    totalplayers = PS.LeagueTotalPlayers[league, PS.PerLeagueCurrentIndex[league]];
+                    rank = PS.LeagueRanks[league, i];
+                    totalplayers = PS.LeagueTotalPlayers[league, i];
                 }
                 PS.LeagueScores[league, PS.PerLeagueCurrentIndex[league]] = score;
                 PS.LeagueRanks[league, PS.PerLeagueCurrentIndex[league]] = rank;
@@ -307,7 +307,7 @@ public class GlobalBase : MonoBehaviour {
 
 		for(int i = 0; i < IAPNames.Length; i++)
 		{
-			IAPGained[i] = true;
+			IAPGained[i] = false;
 			int value = MyPrefs_GetInt("IAPGained" + i, 0);
 			if(value != 0) IAPGained[i] = true;
 			if(IAPGained[i] == true) MyPrefs_SetInt("IAPGained" + i, 1);
@@ -880,7 +880,7 @@ public class GlobalBase : MonoBehaviour {
 	        OpponentHighScores[106] = 125;
 	        OpponentHighScores[107] = 135;
 	        OpponentHighScores[108] = 142;
-	        OpponentHighScores[119] = 145;
+	        OpponentHighScores[109] = 145;
 	        OpponentHighScores[110] = 136;
 	        OpponentHighScores[111] = 128;
 	        for(int i = 0; i < 128; i++)
@@ -902,6 +902,7 @@ public class GlobalBase : MonoBehaviour {
         	OpponentAIMods[60] = 3;
         	OpponentAIMods[62] = 3;
 
+			MyPrefs_CreateIntStorage();
 			InitialAfteriCloudHasLoaded();
 			
         	UnlockNextScore[0] = 5000;
@@ -1684,7 +1685,7 @@ public class GlobalBase : MonoBehaviour {
         OpponentHighScores[107] = 135;
         OpponentHighScores[108] = 142;
 
-        OpponentHighScores[119] = 145;
+        OpponentHighScores[109] = 145;
         OpponentHighScores[110] = 136;
         OpponentHighScores[111] = 128;
         OpponentHighScores[122] = Int32.MinValue;

@@ -201,8 +201,8 @@ public class TrophyRoom : MonoBehaviour
         // Eases the applied rotation toward the target so drags start and stop smoothly.
         targetRotLerp = Mathf.Lerp(targetRotLerp, targetRot, Time.deltaTime*dragSpeed);
         cameraRotRoot.Rotate(new Vector3(0, targetRotLerp, 0));
-        // Only a positive targetRot marks a drag, so leftward drags never set dragging.
-        if (targetRot > 0)
+        // Any movement marks a drag, so a release after dragging either way is not taken as a tap.
+        if (targetRot != 0)
         {
             dragging = true;
         }
