@@ -256,7 +256,7 @@ namespace UnityEngine
 			if (atEndOfFrame) return endOfFrame;
 			if (endOfFrame) return false;
 			if (waitingFor != null) return waitingFor.isDone;
-			return Time.time >= resumeAt;
+			return Time.time >= resumeAt - 1e-4f;
 		}
 	}
 

@@ -63,8 +63,7 @@ namespace UnityEngine
 			Parse.ParseUser.accounts.Clear();
 			Parse.ParseUser.CurrentUser = null;
 			Social.Active = null;
-			Time.time = 0f;
-			Time.deltaTime = FrameTime;
+			Time.frames = 0;
 			Application.loadedLevel = -1;
 			Application.loadedLevelName = string.Empty;
 			SetScreen(1024, 768);
@@ -171,14 +170,13 @@ namespace UnityEngine
 
 		public static void Run(float seconds)
 		{
-			int frames = (int)Math.Ceiling(seconds / FrameTime - 1e-3);
+			int frames = (int)Math.Round(seconds / FrameTime);
 			for (int i = 0; i < frames; i++) Frame();
 		}
 
 		public static void Frame()
 		{
-			Time.time += FrameTime;
-			Time.deltaTime = FrameTime;
+			Time.frames++;
 			foreach (MonoBehaviour mb in Behaviours())
 			{
 				if (!mb.started && mb.enabled && mb.gameObject.activeInHierarchy)

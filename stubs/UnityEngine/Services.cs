@@ -17,8 +17,10 @@ namespace UnityEngine
 
 	public static class Time
 	{
-		public static float time { get; internal set; }
-		public static float deltaTime { get; internal set; }
+		internal static long frames;
+
+		public static float time { get { return (float)(frames / 60.0); } }
+		public static float deltaTime { get { return Host.FrameTime; } }
 		public static float realtimeSinceStartup { get { return time; } }
 	}
 
