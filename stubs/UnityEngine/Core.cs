@@ -99,8 +99,6 @@ namespace UnityEngine
 		public string tag = "Untagged";
 		public int layer;
 
-		public GameObject() : this("New Game Object") { }
-
 		public GameObject(string name)
 		{
 			this.name = name;
@@ -188,7 +186,7 @@ namespace UnityEngine
 		public Component GetComponent(Type type) { return owner.GetComponent(type); }
 		public T GetComponent<T>() where T : Component { return owner.GetComponent<T>(); }
 		public Component GetComponent(string className) { return owner.GetComponent(className); }
-		public T GetComponentInChildren<T>() where T : Component { return owner.GetComponentsInChildren<T>(true).FirstOrDefault(); }
+		public T GetComponentInChildren<T>() where T : Component { return owner.GetComponentsInChildren<T>().FirstOrDefault(); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false) where T : Component { return owner.GetComponentsInChildren<T>(includeInactive); }
 	}
 
@@ -313,8 +311,6 @@ namespace UnityEngine
 		public Vector3 lossyScale { get { return parentTransform != null ? Vector3.Scale(parentTransform.lossyScale, localScl) : localScl; } }
 		public int childCount { get { return children.Count; } }
 
-		public Transform GetChild(int index) { return children[index]; }
-
 		public Vector3 TransformPoint(Vector3 p)
 		{
 			Vector3 q = localPos + localRot * Vector3.Scale(localScl, p);
@@ -339,7 +335,6 @@ namespace UnityEngine
 		}
 
 		public void LookAt(Vector3 worldPosition) { rotation = Quaternion.LookRotation(worldPosition - position, Vector3.up); }
-		public void LookAt(Transform target) { LookAt(target.position); }
 
 		internal Transform Root() { return parentTransform != null ? parentTransform.Root() : this; }
 
