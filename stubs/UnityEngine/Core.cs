@@ -364,6 +364,7 @@ namespace UnityEngine
 			{
 				if (!(pair.Key is Component) || pair.Key is Transform) continue;
 				CopyFields(pair.Key, pair.Value, map);
+				if (pair.Key is Behaviour) ((Behaviour)pair.Value).enabled = ((Behaviour)pair.Key).enabled;
 				if (pair.Value is MonoBehaviour) created.Add((MonoBehaviour)pair.Value);
 			}
 			Host.deferAwake--;
