@@ -192,7 +192,11 @@ public class FrontEndTests
 		GlobalBase GB = Scenes.Boot();
 		Host.RegisterScene(2, "VenueLoader", null);
 		SceneLoad loader = null;
-		Host.Build(() => loader = Scenes.Add<SceneLoad>("SceneLoad"));
+		Host.Build(() =>
+		{
+			UILabel label = Scenes.Add<UILabel>("Panel", new GameObject("UI Root").transform);
+			loader = label.gameObject.AddComponent<SceneLoad>();
+		});
 		Host.Frame();
 
 		GB.IsLeagueMatch = true;

@@ -259,7 +259,7 @@ namespace UnityEngine
 		{
 			c.destroyed = true;
 			if (c is MonoBehaviour) ((MonoBehaviour)c).coroutines.Clear();
-			if (!(c is Transform)) c.gameObject.components.Remove(c);
+			if (!(c is Transform)) c.gameObject.components.RemoveAll(x => ReferenceEquals(x, c));
 		}
 
 		// Calls a message method of the script, private ones too; an IEnumerator runs as a coroutine.
