@@ -19,6 +19,11 @@ public class AudioManager : MonoBehaviour
 	public AudioSource fxSource;
 	public AudioSource musicSource;
 
+	void Awake()
+	{
+		DontDestroyOnLoad(transform.gameObject);
+	}
+
 	public void PlayFX(string group, int index, float volume)
 	{
 		foreach (FXGroup g in fx)

@@ -10,6 +10,7 @@ public class BootTests
 		GlobalBase GB = Scenes.Boot();
 
 		Assert.Equal(1, Application.loadedLevel);
+		Assert.True(GB.audioManager);
 		Assert.False(GlobalBase.bPaid);
 		Assert.Equal(0, GB.LoggedIntoGPGS);
 		Assert.Equal(128, GB.OpponentNames.Length);

@@ -165,6 +165,7 @@ public class ScreenTests
 	{
 		Host.Reset();
 		new ParseUser { Username = "bob", Password = "pw" }.SignUpAsync();
+		Host.Restart();
 		UserLogin login = null;
 		Host.Build(() => login = Login());
 

@@ -71,12 +71,17 @@ namespace UnityEngine
 			ClearEdges();
 		}
 
-		// Ends the running game but keeps the saved preferences, as quitting and starting again would.
+		// Ends the running game but keeps the saved preferences, the sign-in service's accounts and the
+		// device's cached session, as quitting and starting again would.
 		public static void Restart()
 		{
 			Dictionary<string, object> saved = new Dictionary<string, object>(PlayerPrefs.values);
+			Dictionary<string, Parse.ParseUser> accounts = new Dictionary<string, Parse.ParseUser>(Parse.ParseUser.accounts);
+			Parse.ParseUser signedIn = Parse.ParseUser.CurrentUser;
 			Reset();
 			foreach (KeyValuePair<string, object> pair in saved) PlayerPrefs.values[pair.Key] = pair.Value;
+			foreach (KeyValuePair<string, Parse.ParseUser> pair in accounts) Parse.ParseUser.accounts[pair.Key] = pair.Value;
+			Parse.ParseUser.CurrentUser = signedIn;
 		}
 
 		public static void RegisterScene(int index, string name, Action build)
