@@ -240,10 +240,10 @@ public class PlayerControl : MonoBehaviour {
 		// Add the anchors for the player control aspect for the entire game screen. So buttons and menus etc don't mess with the touches.
 		playerTouchZone.x = _playerTouchZone.leftAnchor.absolute;
 		playerTouchZone.y = _playerTouchZone.bottomAnchor.absolute;
-		// Right and top anchors are read as offsets from the screen's far edges, so adding them to
-		// the screen size gives the zone's far edges.
-		playerTouchZone.width = Screen.width + _playerTouchZone.rightAnchor.absolute;
-		playerTouchZone.height = Screen.height + _playerTouchZone.topAnchor.absolute;
+		// Right and top anchors are read as offsets from the screen's far edges; the zone's width and
+		// height run from its left and bottom edges to those far edges.
+		playerTouchZone.width = Screen.width + _playerTouchZone.rightAnchor.absolute - playerTouchZone.x;
+		playerTouchZone.height = Screen.height + _playerTouchZone.topAnchor.absolute - playerTouchZone.y;
 			
 		// Set all Cameras except the Orbit Camera to disabled. Then Enable the Intro Camera. This prevents any error where too many cameras are set as enabled.
 		foreach(Camera c in gameCamera) 
@@ -449,6 +449,7 @@ public class PlayerControl : MonoBehaviour {
 		_powerbar.SetActive(powerbar);
 		_scoreBar.SetActive(scorebar);
 		_spinButton.SetActive(spinbutton);
+		_spinControls.SetActive(spincontrols);
 		_shootButton.SetActive(shootbutton);
 		_pauseButton.SetActive(pausebutton);
 		_replayButton.SetActive(replaybutton);

@@ -84,6 +84,7 @@ public static class Venue
 		pc.ghostBall.position = new Vector3(1f, 0f, 0f);
 		pc._playerTouchZone = Scenes.Add<UISprite>("TouchZone");
 		pc._playerTouchZone.bottomAnchor.absolute = 100;
+		pc._playerTouchZone.topAnchor.absolute = -60;
 		pc.cameraLabel = Scenes.Add<UILabel>("CameraLabel");
 		pc.engineDLL = Engine;
 		pc.ballProperties = new List<BallProperties>();

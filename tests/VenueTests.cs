@@ -138,6 +138,17 @@ public class VenueTests
 		Host.Move(700f, 60f);
 		Host.Frame();
 		Assert.Equal(0f, pc.targetRot);
+		Host.Release();
+		Host.Frame();
+
+		Host.Press(600f, 740f);
+		Host.Frame();
+		Host.Move(700f, 740f);
+		Host.Frame();
+		Assert.Equal(0f, pc.targetRot);
+		Host.Move(800f, 700f);
+		Host.Frame();
+		Assert.NotEqual(0f, pc.targetRot);
 	}
 
 	[Fact]
@@ -217,7 +228,10 @@ public class VenueTests
 		Scenes.Boot();
 		PlayerControl pc = Venue.Enter();
 
+		pc.SetHUD(true, true, false, true, true, false, false, false, true, false, false, false, false, false, false, false, false);
+		Assert.True(pc._spinControls.activeSelf);
 		pc.SetHUD(true, true, false, false, true, false, false, false, true, false, false, false, false, false, false, false, false);
+		Assert.False(pc._spinControls.activeSelf);
 		Assert.True(pc._powerbar.activeSelf);
 		Assert.False(pc._pauseButton.activeSelf);
 		Assert.True(pc._cameraCycleButton.activeSelf);
