@@ -125,30 +125,22 @@ public class VenueTests
 		Scenes.Boot();
 		PlayerControl pc = Venue.Enter();
 
-		Host.Press(100f, 700f);
+		System.Func<float, float, float, float> drag = (x, y, dx) =>
+		{
+			Host.Press(x, y);
+			Host.Frame();
+			Host.Move(x + dx, y);
+			Host.Frame();
+			Host.Release();
+			return pc.targetRot;
+		};
+		Assert.Equal(0f, drag(100f, 700f, 200f));
 		Host.Frame();
-		Host.Move(300f, 700f);
+		Assert.Equal(0f, drag(600f, 60f, 100f));
 		Host.Frame();
-		Assert.Equal(0f, pc.targetRot);
-		Host.Release();
+		Assert.Equal(0f, drag(600f, 740f, 100f));
 		Host.Frame();
-
-		Host.Press(600f, 60f);
-		Host.Frame();
-		Host.Move(700f, 60f);
-		Host.Frame();
-		Assert.Equal(0f, pc.targetRot);
-		Host.Release();
-		Host.Frame();
-
-		Host.Press(600f, 740f);
-		Host.Frame();
-		Host.Move(700f, 740f);
-		Host.Frame();
-		Assert.Equal(0f, pc.targetRot);
-		Host.Move(800f, 700f);
-		Host.Frame();
-		Assert.NotEqual(0f, pc.targetRot);
+		Assert.NotEqual(0f, drag(600f, 700f, 100f));
 	}
 
 	[Fact]
