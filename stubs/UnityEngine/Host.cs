@@ -51,6 +51,16 @@ namespace UnityEngine
 		// Forgets every object, scene, preference and recording, as a fresh install would start.
 		public static void Reset()
 		{
+			Restart();
+			PlayerPrefs.values.Clear();
+			Parse.ParseUser.accounts.Clear();
+			Parse.ParseUser.CurrentUser = null;
+		}
+
+		// Ends the running game but keeps the saved preferences, the sign-in service's accounts and the
+		// device's cached session, as quitting and starting again would.
+		public static void Restart()
+		{
 			objects.Clear();
 			destroyQueue.Clear();
 			pendingAwake.Clear();
@@ -59,9 +69,6 @@ namespace UnityEngine
 			deferAwake = 0;
 			Drawn.Clear();
 			Played.Clear();
-			PlayerPrefs.values.Clear();
-			Parse.ParseUser.accounts.Clear();
-			Parse.ParseUser.CurrentUser = null;
 			Social.Active = null;
 			Time.frames = 0;
 			Application.loadedLevel = -1;
@@ -69,19 +76,6 @@ namespace UnityEngine
 			SetScreen(1024, 768);
 			Release(0);
 			ClearEdges();
-		}
-
-		// Ends the running game but keeps the saved preferences, the sign-in service's accounts and the
-		// device's cached session, as quitting and starting again would.
-		public static void Restart()
-		{
-			Dictionary<string, object> saved = new Dictionary<string, object>(PlayerPrefs.values);
-			Dictionary<string, Parse.ParseUser> accounts = new Dictionary<string, Parse.ParseUser>(Parse.ParseUser.accounts);
-			Parse.ParseUser signedIn = Parse.ParseUser.CurrentUser;
-			Reset();
-			foreach (KeyValuePair<string, object> pair in saved) PlayerPrefs.values[pair.Key] = pair.Value;
-			foreach (KeyValuePair<string, Parse.ParseUser> pair in accounts) Parse.ParseUser.accounts[pair.Key] = pair.Value;
-			Parse.ParseUser.CurrentUser = signedIn;
 		}
 
 		public static void RegisterScene(int index, string name, Action build)
