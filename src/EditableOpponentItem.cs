@@ -78,11 +78,17 @@ public class EditableOpponentItem : MonoBehaviour
 	{
 		playerName.text = name.ToString ();
 		if (breaks < 147) {
+			playerBadge147Label.enabled = false;
 			playerBadgeSprite147.enabled = false;
+			playerBadgeLabel.enabled = true;
 			playerBadgeSprite.enabled = true;	
 			playerBadgeLabel.text = breaks.ToString ();
 		} else {
+			playerBadge147Label.enabled = true;
 			playerBadgeSprite147.enabled = true;
+			playerBadgeLabel.enabled = false;
+			playerBadgeSprite.enabled = false;
+			playerBadge147Label.text = breaks.ToString ();
 		}
 	}
 	

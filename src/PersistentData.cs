@@ -92,7 +92,7 @@ public class PersistentData : MonoBehaviour {
 			if (tmp == null) {
 				return new int[0];
 			}
-			if (tmp.Length <= 1) {
+			if (tmp.Length < 1) {
 				return new int[0];	
 			}
 			int[] values = new int[tmp.Length];

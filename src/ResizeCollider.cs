@@ -34,15 +34,15 @@ public class ResizeCollider : MonoBehaviour {
 	void Update () {
 		if(updateThis) {
 			
-			// Pivot offset times size gives the widget's shift from its pivot, used to centre the
-			// collider.
-			float x	= w.pivotOffset.x * w.width;
-			float y = w.pivotOffset.y * w.height;
+			// Half the size less pivot offset times size gives the widget's centre from its pivot,
+			// used to centre the collider.
+			float x	= (0.5f - w.pivotOffset.x) * w.width;
+			float y = (0.5f - w.pivotOffset.y) * w.height;
 			
 			c = gameObject.GetComponent<BoxCollider>();
 			c.size = new Vector3(w.width + xPadding, w.height + yPadding, 0 );
 			Debug.Log(w.pivotOffset + "   " + w.pivot + "    " + x + "," + y);
-			c.center = new Vector3(gameObject.transform.position.x + xOffset + (x), gameObject.transform.position.y + yOffset + (y), 0);
+			c.center = new Vector3(xOffset + (x), yOffset + (y), 0);
 			// Cleared so the resize runs once per request.
 			updateThis = false;
 		}

@@ -765,9 +765,9 @@ public class SetCurrentValue : MonoBehaviour {
 	
 	public void SetPracticeAILevel(int s)
 	{
-		Log ("Restore SetPracticeAILevel to default: "+s*0.125f+" where GB passed "+s);
-		// The restore uses an eighth of the slider per level.
-		slider.value = (s*0.125f);		
+		Log ("Restore SetPracticeAILevel to default: "+(s-1)*0.125f+" where GB passed "+s);
+		// The restore uses an eighth of the slider per level, from level 1 at the lowest step.
+		slider.value = ((s-1)*0.125f);		
 	}
 	
 	public void SetReds()

@@ -162,9 +162,9 @@ public class UserLogin : MonoBehaviour
                 Log("Error: " + t.Exception.Message);
                 Log(t.Exception.InnerExceptions.Count + string.Empty);
                 Log(t.Exception.InnerExceptions[0].Message);
-                // Reads a second inner exception, so a failure carrying only one throws here
-                // inside the continuation.
-                Log(t.Exception.InnerExceptions[1].Message);
+                // A second inner exception is logged only when the failure carries one.
+                if (t.Exception.InnerExceptions.Count > 1)
+                    Log(t.Exception.InnerExceptions[1].Message);
             }
             else
             {

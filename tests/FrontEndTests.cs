@@ -238,7 +238,8 @@ public class FrontEndTests
 			resize = Scenes.Add<BoxCollider>("Button").gameObject.AddComponent<ResizeCollider>();
 			resize.xPadding = 10;
 			resize.w = resize.gameObject.AddComponent<UIWidget>();
-			resize.w.pivot = UIWidget.Pivot.Left;
+			resize.w.pivot = UIWidget.Pivot.TopLeft;
+			resize.transform.position = new Vector3(200f, 300f, 0f);
 			Scenes.Add<PlatformManager>("__PlatformManager");
 			ads = Scenes.Add<iAdsManager>("Ads");
 			ads.bannerWidget = Scenes.Add<UIWidget>("Banner");
@@ -258,7 +259,7 @@ public class FrontEndTests
 		resize.updateThis = true;
 		Host.Frame();
 		Assert.Equal(new Vector3(110f, 100f, 0f), resize.GetComponent<BoxCollider>().size);
-		Assert.Equal(0f, resize.GetComponent<BoxCollider>().center.x);
+		Assert.Equal(new Vector3(50f, -50f, 0f), resize.GetComponent<BoxCollider>().center);
 		Assert.False(resize.updateThis);
 	}
 }

@@ -148,7 +148,9 @@ public class OptionsTests
 	{
 		SetCurrentValue widget = Start(SetCurrentValue.UITYPE.PracticeAILevel, 0, 9);
 		widget.slider.onChange.Add(new EventDelegate(widget.SetPracticeAILevel));
+		GB.PracticeAILevel = 5;
 		Host.Frame();
+		Assert.Equal(0.5f, widget.slider.value);
 		GB.IAPGained[0] = false;
 
 		widget.slider.value = 0.75f;

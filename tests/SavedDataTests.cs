@@ -208,7 +208,7 @@ public class SavedDataTests
 		Assert.False(data.SetIntArray("B"));
 		Assert.Empty(data.GetIntArray("B"));
 		data.SetIntArray("C", 7);
-		Assert.Empty(data.GetIntArray("C"));
+		Assert.Equal(new[] { 7 }, data.GetIntArray("C"));
 		PlayerPrefs.SetString("D", "1||2");
 		Assert.Empty(data.GetIntArray("D"));
 	}
