@@ -76,56 +76,56 @@ public class GLGraph : MonoBehaviour
 			uiScale = uiRoot.localScale.y;
 			// The gap between bars shrinks as bars multiply: 4 units up to 32 points, 3 to 64, 2
 			// to 100, then 1.
-			float num = 4f;
+			float gap = 4f;
 			if (data[i].data.Length > 32)
 			{
-				num = 3f;
+				gap = 3f;
 			}
 			if (data[i].data.Length > 64)
 			{
-				num = 2f;
+				gap = 2f;
 			}
 			if (data[i].data.Length > 100)
 			{
-				num = 1f;
+				gap = 1f;
 			}
 			for (int j = 0; j < data[i].data.Length; j++)
 			{
-				Vector3 vector = data[i].data[j];
-				Vector3 vector2 = data[i].data[j];
-				Vector3 vector3 = data[i].data[j];
-				Vector3 vector4 = data[i].data[j];
-				vector3.y = 0f;
-				vector4.y = 0f;
+				Vector3 topLeft = data[i].data[j];
+				Vector3 topRight = data[i].data[j];
+				Vector3 bottomLeft = data[i].data[j];
+				Vector3 bottomRight = data[i].data[j];
+				bottomLeft.y = 0f;
+				bottomRight.y = 0f;
 				// Points are normalised, with x from 0 to 1 across the width and y as a fraction
 				// of the height, so each bar is 1/Length wide. With 50 points, width 500 and scale
 				// 1, a bar is 10 units less a 3-unit gap.
-				vector2.x += 1f / (float)data[i].data.Length;
-				vector4.x += 1f / (float)data[i].data.Length;
-				vector.x *= graphContainer.width * uiScale;
-				vector.y *= graphContainer.height * uiScale;
-				vector2.x *= graphContainer.width * uiScale;
-				vector2.y *= graphContainer.height * uiScale;
-				vector3.x *= graphContainer.width * uiScale;
-				vector3.y *= graphContainer.height * uiScale;
-				vector4.x *= graphContainer.width * uiScale;
-				vector4.y *= graphContainer.height * uiScale;
-				vector2.x -= num * uiScale;
+				topRight.x += 1f / data[i].data.Length;
+				bottomRight.x += 1f / data[i].data.Length;
+				topLeft.x *= graphContainer.width * uiScale;
+				topLeft.y *= graphContainer.height * uiScale;
+				topRight.x *= graphContainer.width * uiScale;
+				topRight.y *= graphContainer.height * uiScale;
+				bottomLeft.x *= graphContainer.width * uiScale;
+				bottomLeft.y *= graphContainer.height * uiScale;
+				bottomRight.x *= graphContainer.width * uiScale;
+				bottomRight.y *= graphContainer.height * uiScale;
+				topRight.x -= gap * uiScale;
 				// When the gap exceeds the bar, the width becomes zero instead of turning
 				// negative.
-				if (vector2.x < vector.x)
+				if (topRight.x < topLeft.x)
 				{
-					vector2.x = vector.x;
+					topRight.x = topLeft.x;
 				}
-				vector4.x -= num * uiScale;
-				if (vector4.x < vector3.x)
+				bottomRight.x -= gap * uiScale;
+				if (bottomRight.x < bottomLeft.x)
 				{
-					vector4.x = vector3.x;
+					bottomRight.x = bottomLeft.x;
 				}
-				GL.Vertex(origin + vector);
-				GL.Vertex(origin + vector2);
-				GL.Vertex(origin + vector4);
-				GL.Vertex(origin + vector3);
+				GL.Vertex(origin + topLeft);
+				GL.Vertex(origin + topRight);
+				GL.Vertex(origin + bottomRight);
+				GL.Vertex(origin + bottomLeft);
 			}
 			GL.End();
 		}
