@@ -26,7 +26,7 @@ public class FrontEndInitialize : MonoBehaviour
 	{
 		if (debug)
 		{
-			UnityEngine.Debug.Log(s);
+			Debug.Log(s);
 		}
 	}
 
@@ -37,12 +37,12 @@ public class FrontEndInitialize : MonoBehaviour
 		{
 			if (GB._IAPData[i].enabled)
 			{
-				GameObject gameObject = NGUITools.AddChild(StoreGrid.gameObject, StoreItemPrefab);
-				gameObject.SetActive(true);
+				GameObject item = NGUITools.AddChild(StoreGrid.gameObject, StoreItemPrefab);
+				item.SetActive(true);
 				// Names read SortID.Name, e.g. "3.Coins".
-				gameObject.name = string.Empty + GB._IAPData[i].SortID + "." + GB._IAPData[i].Name;
-				StoreItem component = gameObject.GetComponent<StoreItem>();
-				component.Init(GB._IAPData[i].SortID, GB._IAPData[i].Footnote, i, GB._IAPData[i].Name, GB._IAPData[i].Description, i, false, GB._IAPData[i].ProductID, string.Empty, GB._IAPData[i].LongDescription, GB._IAPData[i].Prerequisite, false);
+				item.name = GB._IAPData[i].SortID + "." + GB._IAPData[i].Name;
+				StoreItem storeItem = item.GetComponent<StoreItem>();
+				storeItem.Init(GB._IAPData[i].SortID, GB._IAPData[i].Footnote, i, GB._IAPData[i].Name, GB._IAPData[i].Description, i, false, GB._IAPData[i].ProductID, string.Empty, GB._IAPData[i].LongDescription, GB._IAPData[i].Prerequisite, false);
 			}
 		}
 	}
