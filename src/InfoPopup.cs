@@ -34,6 +34,6 @@ public class InfoPopup : MonoBehaviour
 		// The 0.6-second wait lets the closing tweens play before the object is deactivated.
 		yield return new WaitForSeconds(0.6f);
 		GB.inTransition = false;
-		base.gameObject.SetActive(false);
+		gameObject.SetActive(false);
 	}
 }

@@ -16,11 +16,11 @@ public class iAdsManager : MonoBehaviour
 	// Use this for initialization
 	void Start()
     {
-        GB = UnityEngine.GameObject.Find("GlobalBase").GetComponent<GlobalBase>();
+        GB = GameObject.Find("GlobalBase").GetComponent<GlobalBase>();
 		platformManager = GameObject.Find("__PlatformManager").GetComponent<PlatformManager>();
 
 		// Adjust placement of widget depending on device size - Portrait Resolutions Only
-		if(platformManager.deviceType == 2 && platformManager.resolution == 1)
+		if(platformManager.deviceType == DeviceType.Tablet && platformManager.resolution == 1)
 			deviceSpecificWidgetHeight = 0.5f; // This one is portrait iPad
 		else
 			deviceSpecificWidgetHeight = 1;
