@@ -258,8 +258,8 @@ public class PlayerControl : MonoBehaviour {
 		SetIntroCamera(true);
 
 		// Find all game object tagged as balls and add the ball sprite script to the list of Ball Sprites then put that into the ball property for later use.
-		GameObject[] tempsprites = GameObject.FindGameObjectsWithTag("ball");
-		foreach (GameObject ball in tempsprites) 
+		GameObject[] taggedBalls = GameObject.FindGameObjectsWithTag("ball");
+		foreach (GameObject ball in taggedBalls) 
 		{
 			ballProperties.Add(ball.GetComponent<BallProperties>());
 			// Both lists are filled in the same order, one entry per tagged ball, so index i

@@ -30,9 +30,9 @@ public class UFlareGenerator : MonoBehaviour
         {
 
             // The flare named IS3_CoboltFlare gets lightB; every other flare gets lightA.
-            ProFlare[] a = (ProFlare[])GameObject.FindObjectsOfType(typeof(ProFlare));
+            ProFlare[] flares = (ProFlare[])GameObject.FindObjectsOfType(typeof(ProFlare));
 
-            foreach (ProFlare flare in a)
+            foreach (ProFlare flare in flares)
             {
                 p++;
                 if (flare.gameObject.name == "IS3_CoboltFlare")
