@@ -203,7 +203,7 @@ public class UserLogin : MonoBehaviour
 
         bool success = false;
 
-        var user = ParseUser.LogInAsync(userName, userPass).ContinueWith(t =>
+        var logInTask = ParseUser.LogInAsync(userName, userPass).ContinueWith(t =>
         {
             if (t.IsFaulted || t.IsCanceled)
             {
@@ -223,7 +223,7 @@ public class UserLogin : MonoBehaviour
         });
 
         // Same main-thread polling as sign-up.
-        while (!user.IsCompleted)
+        while (!logInTask.IsCompleted)
             yield return null;
 
         if (success)
@@ -251,7 +251,6 @@ public class UserLogin : MonoBehaviour
     public void LogOut()
     {
         ParseUser.LogOut();
-        ParseUser currentUser = ParseUser.CurrentUser; 
     }
 
     void Log(string s)
